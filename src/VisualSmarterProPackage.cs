@@ -47,7 +47,7 @@ namespace SELTEZA.VisualSmarterPro
         /// <summary>
 		/// Shows the tool window.
         /// </summary>
-        private void ShowToolWindow(object sender, EventArgs e)
+        internal void ShowToolWindow(object sender, EventArgs e)
         {
             // Get the instance number 0 of this tool window. This window is single instance so this instance
             // is actually the only one.
@@ -77,6 +77,7 @@ namespace SELTEZA.VisualSmarterPro
 			// package reads Resources.
 			Resources.ResourceManager.IgnoreCase = true;
 			base.Initialize();
+			RegisterEditorFactory(new EditorFactory());
 			
             DTEGlobal.cfp(this);
 			

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace SELTEZA.VisualSmarterPro
+{
+	/// <summary>
+	/// The tool window's content: a multi-line, wrapping text box holding resource e2.
+	/// </summary>
+	public class MyControl : UserControl
+	{
+		public MyControl()
+		{
+			TextBox box = new TextBox();
+			box.Text = SELTEZA.VisualSmarterPro.Resources.e2;
+			box.AcceptsReturn = true;
+			box.TextWrapping = TextWrapping.Wrap;
+			box.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+			this.Content = box;
+		}
+	}
+}
