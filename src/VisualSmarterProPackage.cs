@@ -41,7 +41,7 @@ namespace SELTEZA.VisualSmarterPro
     public sealed class VisualSmarterProPackage : Package
     {
         ////////////////////////////////////////
-		private Items.PC pc = new Items.PC();
+		private Items.PackageCommands packageCommands = new Items.PackageCommands();
 		
         ////////////////////////////////////////
         /// <summary>
@@ -108,12 +108,12 @@ namespace SELTEZA.VisualSmarterPro
                 // The GUID and ID must match a command declared in the .vsct file, or the handler
                 // is never called.
                 CommandID mcm = new CommandID(GuidList.guidVisualSmarterProCmdSet, (int)PkgCmdIDList.cmdMenuTVC);
-                // The handler lives on the pc field, so it stays alive as long as the package
+                // The handler lives on the packageCommands field, so it stays alive as long as the package
                 // does.
-                MenuCommand cmd = new MenuCommand(new EventHandler(this.pc.mic), mcm);
+                MenuCommand cmd = new MenuCommand(new EventHandler(this.packageCommands.MenuItemCallback), mcm);
                 mcs.AddCommand(cmd);
-				pc.aucs(mcs, GuidList.guidVisualSmarterProCmdSet);
-				pc.awcs(mcs, GuidList.guidVisualSmarterProCmdSet);
+				packageCommands.AddNewScriptCommand(mcs, GuidList.guidVisualSmarterProCmdSet);
+				packageCommands.AddToolWindowCommand(mcs, GuidList.guidVisualSmarterProCmdSet);
 			}
         }
     }
