@@ -12,7 +12,7 @@ namespace DTE.Tools
 		/// </summary>
 		public static Package CurrentPackage { get; private set; }
 
-		public static void cfp(Package package)
+		public static void SetCurrentPackage(Package package)
 		{
 			CurrentPackage = package;
 		}

@@ -10,7 +10,7 @@ namespace Widgets
 	{
 		public static DTE2 dte2 { get; private set; }
 
-		public static void a(DTE2 dte)
+		public static void SetDte2(DTE2 dte)
 		{
 			dte2 = dte;
 		}

@@ -79,7 +79,7 @@ namespace SELTEZA.VisualSmarterPro
 			base.Initialize();
 			RegisterEditorFactory(new EditorFactory());
 			
-            DTEGlobal.cfp(this);
+            DTEGlobal.SetCurrentPackage(this);
 			
             /* Notes:
             - the DTE2 service is only available to main thread - not working thread of a smarter file
@@ -97,7 +97,7 @@ namespace SELTEZA.VisualSmarterPro
 
 			// This receives whichever object the two lookups produced. It is handed over here, on
 			// the main thread, because of the note above.
-			Entry.a(dte2);
+			Entry.SetDte2(dte2);
 			
 			// Add our command handlers for menu (commands must exist in the .vsct file)
 			OleMenuCommandService mcs = GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
