@@ -4,14 +4,14 @@ using System.Windows.Controls;
 namespace SELTEZA.VisualSmarterPro
 {
 	/// <summary>
-	/// The tool window's content: a multi-line, wrapping text box holding resource e2.
+	/// The tool window's content: a multi-line, wrapping text box holding resource ToolWindowText.
 	/// </summary>
 	public class MyControl : UserControl
 	{
 		public MyControl()
 		{
 			TextBox box = new TextBox();
-			box.Text = SELTEZA.VisualSmarterPro.Resources.e2;
+			box.Text = SELTEZA.VisualSmarterPro.Resources.ToolWindowText;
 			box.AcceptsReturn = true;
 			box.TextWrapping = TextWrapping.Wrap;
 			box.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;

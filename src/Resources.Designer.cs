@@ -108,9 +108,9 @@ namespace SELTEZA.VisualSmarterPro {
         ///	}
         ///}.
         /// </summary>
-        internal static string e1 {
+        internal static string SampleScript {
             get {
-                return ResourceManager.GetString("e1", resourceCulture);
+                return ResourceManager.GetString("SampleScript", resourceCulture);
             }
         }
         
@@ -119,9 +119,9 @@ namespace SELTEZA.VisualSmarterPro {
         ///It was made to be multi-line, but you can change that under Text Fields in the
         ///Inspector window..
         /// </summary>
-        internal static string e2 {
+        internal static string ToolWindowText {
             get {
-                return ResourceManager.GetString("e2", resourceCulture);
+                return ResourceManager.GetString("ToolWindowText", resourceCulture);
             }
         }
         

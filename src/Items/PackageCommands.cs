@@ -13,12 +13,12 @@ namespace SELTEZA.VisualSmarterPro.Items
 	class PackageCommands
 	{
 		/// <summary>
-		/// Opens the sample script (resource e1) as a .vsmarter document.
+		/// Opens the sample script (resource SampleScript) as a .vsmarter document.
 		/// </summary>
 		public void MenuItemCallback(object sender, EventArgs e)
 		{
 			string path = Path.Combine(Path.GetTempPath(), "Sample.vsmarter");
-			File.WriteAllText(path, Resources.e1);
+			File.WriteAllText(path, Resources.SampleScript);
 			OpenDocument(path);
 		}
 

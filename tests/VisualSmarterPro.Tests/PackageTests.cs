@@ -39,7 +39,7 @@ namespace VisualSmarterPro.Tests
 			Host host = new Host();
 			host.Run("TVC");
 			Assert.Equal("Sample.vsmarter", host.Windows[0].Text);
-			Assert.Equal(Resources.e1, host.Windows[0].Controls[0].Text);
+			Assert.Equal(Resources.SampleScript, host.Windows[0].Controls[0].Text);
 		}
 
 		[Fact]
