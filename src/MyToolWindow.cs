@@ -12,7 +12,7 @@ namespace SELTEZA.VisualSmarterPro
 	/// This class derives from the ToolWindowPane class provided from the MPF in order to use its
 	/// implementation of the IVsWindowPane interface.
 	/// </summary>
-	[Guid("af2751f1-32ad-4e55-8774-1ee7d0779032")]
+	[Guid(GuidList.guidToolWindowPersistanceString)]
 	public class MyToolWindow : ToolWindowPane
 	{
 		/// <summary>

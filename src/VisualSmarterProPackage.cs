@@ -27,15 +27,15 @@ namespace SELTEZA.VisualSmarterPro
     /// </remarks>
     [PackageRegistration(UseManagedResourcesOnly = true)]
     [Guid(GuidList.guidVisualSmarterProPkgString)]
-    [ProvideEditorExtension(typeof(EditorFactory), ".vsmarter", 50, DefaultName = "VisualSmarterPro", NameResourceID = 105, ProjectGuid = "{A2FE74E1-B743-11d0-AE1A-00A0C90FFFC3}", TemplateDir = @"Templates")]
-    [ProvideEditorLogicalView(typeof(EditorFactory), "{7651A703-06E5-11D1-8EBD-00A0C90F26EA}")]
+    [ProvideEditorExtension(typeof(EditorFactory), ".vsmarter", 50, DefaultName = "VisualSmarterPro", NameResourceID = 105, ProjectGuid = VSConstants.CLSID.MiscellaneousFilesProject_string, TemplateDir = @"Templates")]
+    [ProvideEditorLogicalView(typeof(EditorFactory), VSConstants.LOGVIEWID.TextView_string)]
 	
 	[InstalledProductRegistration("#110", "#112", "1.0", IconResourceID = 400)]
     [ProvideToolWindow(typeof(MyToolWindow))]
 	
     [ProvideMenuResource("Menus.ctmenu", 1)]
 	
-    [ProvideKeyBindingTable("fa5895d2-867c-4967-8544-66ff55bd4c35", 102)]
+    [ProvideKeyBindingTable(GuidList.guidVisualSmarterProEditorFactoryString, 102)]
 	
 	
     public sealed class VisualSmarterProPackage : Package
