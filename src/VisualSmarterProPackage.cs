@@ -86,7 +86,7 @@ namespace SELTEZA.VisualSmarterPro
             - this is why initial DTE2 singleton object is being set here in initialize() */
             
 			
-            DTE2 dte2 = ((DTE2)GetService(typeof(SDTE))) as DTE2;
+            DTE2 dte2 = (DTE2)GetService(typeof(SDTE));
             // If the SDTE service does not give a DTE2, the IVsExtensibility globals object is
             // tried instead.
             if (null == dte2)
