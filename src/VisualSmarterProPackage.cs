@@ -110,7 +110,7 @@ namespace SELTEZA.VisualSmarterPro
                 CommandID mcm = new CommandID(GuidList.guidVisualSmarterProCmdSet, (int)PkgCmdIDList.cmdMenuTVC);
                 // The handler lives on the packageCommands field, so it stays alive as long as the package
                 // does.
-                MenuCommand cmd = new MenuCommand(new EventHandler(this.packageCommands.MenuItemCallback), mcm);
+                MenuCommand cmd = new MenuCommand(new EventHandler(this.packageCommands.SampleScriptCallback), mcm);
                 mcs.AddCommand(cmd);
 				packageCommands.AddNewScriptCommand(mcs, GuidList.guidVisualSmarterProCmdSet);
 				packageCommands.AddToolWindowCommand(mcs, GuidList.guidVisualSmarterProCmdSet);

@@ -15,7 +15,7 @@ namespace SELTEZA.VisualSmarterPro.Items
 		/// <summary>
 		/// Opens the sample script (resource SampleScript) as a .vsmarter document.
 		/// </summary>
-		public void MenuItemCallback(object sender, EventArgs e)
+		public void SampleScriptCallback(object sender, EventArgs e)
 		{
 			string path = Path.Combine(Path.GetTempPath(), "Sample.vsmarter");
 			File.WriteAllText(path, Resources.SampleScript);
